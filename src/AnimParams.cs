@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "ScriptableObject/AnimParams")]
+public class AnimParams : ScriptableObject
+{
+    /// <summary>
+    /// One entry per named animation and its window size.
+    /// </summary>
+    public AnimationParam[] datas;
+}
+
+[Serializable]
+public class AnimationParam
+{
+    public string name;
+    public float windowWidth;
+    public float windowHeight;
+}
