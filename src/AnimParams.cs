@@ -8,6 +8,13 @@ public class AnimParams : ScriptableObject
     /// One entry per named animation and its window size.
     /// </summary>
     public AnimationParam[] datas;
+
+    public AnimationClip animClip;
+
+    /// <summary>
+    /// Animator state names to cross-fade to.
+    /// </summary>
+    public string[] animator;
 }
 
 [Serializable]

@@ -3,6 +3,10 @@ using UnityEngine;
 public class FPSCounter : MonoBehaviour
 {
 	public int Fps { get; private set; }
+	public float AverageFPS => samples == 0 ? 0 : fpsSum / (float)samples;
+	public int MinFPS { get; private set; }
+	private int fpsSum;
+	private int samples;
 	private int fpsCount;
 	private float timer;
 
@@ -18,6 +22,9 @@ public class FPSCounter : MonoBehaviour
 		if (timer >= 1)
 		{
 			Fps = fpsCount;
+			MinFPS = samples == 0 ? Fps : Mathf.Min(MinFPS, Fps);
+			fpsSum += Fps;
+			samples++;
 			fpsCount = 0;
 			timer = 0;
 		}

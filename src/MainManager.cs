@@ -15,6 +15,7 @@ using UniVRM10.VRM10Viewer;
 using TMPro;
 using RootMotion.FinalIK;
 using MagicaCloth2;
+using Windows;
 
 
 using Random = System.Random;
@@ -756,10 +757,10 @@ public partial class MainManager : MonoBehaviour
 
 
         //ステートマシン開始
-        stateMachine.Start(appearanceState);
+        stateMachine.Add(MascotState.Appearance, appearanceState);
 
         //初めてのステート遷移呼び出し
-        stateMachine.GotoState(appearanceState);
+        stateMachine.ChangeState(MascotState.Appearance);
 
         //スライダーに設定する関数処理を追加
         windowSizeSlider.onValueChanged.AddListener(value =>
@@ -772,7 +773,7 @@ public partial class MainManager : MonoBehaviour
             if (assetBundleType == AssetBundleType.Sys)
             {
                 ResizeWindow(new Vector2(value, value));
-                menuManager.saveData.windowScale = windowSizeSlider.value;
+                menuManager.saveData.sizeValue = windowSizeSlider.value;
             }
             windowSliderValue = value;
             windowSizeTextMesh.text = ((int)windowSliderValue).ToString();
@@ -802,20 +803,20 @@ public partial class MainManager : MonoBehaviour
         //アラーム管理
         alarmManager = GameObject.Find("/MainCharacter/Alarm/AlarmManager").GetComponent<AlarmManager>();
 
-        uiScaleSliderTrigger.pointerUpAction = () =>
+        uiScaleSliderTrigger.pointerUpAction = _ =>
         {
             if (appearanceState != null) menuManager.saveData.hpScale = uiScaleSlider.value;
             //ウィンドウ情報を保存する ユーザーが変えた時だけ
             //タスク用のウィンドウサイズ
             SyveMex.WindowList.DesktopWindow desktopWindow = windowList.desktopWindow;
             float callRetValue = 1.0f / desktopWindow.scaleFactor;
-            menuManager.saveData.desktopWidth = (int)(desktopWindow.width * callRetValue);
-            menuManager.saveData.desktopHeight = (int)(desktopWindow.height * callRetValue);
+            menuManager.saveData.desktopWidth = (int)(desktopWindow.rawWidth * callRetValue);
+            menuManager.saveData.desktopHeight = (int)(desktopWindow.rawHeight * callRetValue);
             uiScaleSlider.value = menuManager.saveData.hpScale;
             SaveSystem.Save(menuManager.saveData, menuManager.saveOptionPath);
         };
 
-        sizeSettingTrigger.pointerUpAction = () => { menuManager.saveData.windowScale = windowSizeSlider.value; };
+        sizeSettingTrigger.pointerUpAction = _ => { menuManager.saveData.sizeValue = windowSizeSlider.value; };
 
         //ウィンドウが生成される前にスプラッシュ画面から起き上がる
         SkipTrasition();
@@ -846,7 +847,7 @@ public partial class MainManager : MonoBehaviour
     /* ================ ここからはアプリケーション更新中 ================ */
     void Update()
     {
-        if (dragedState.IsKState())
+        if (stateMachine.currentState == dragedState)
         {
             Vector2 pos = uniWindowController.PointerPosition - new Vector2(wcx, wcy);
 
@@ -984,7 +985,7 @@ public partial class MainManager : MonoBehaviour
     /// </summary>
     public void SkipTrasition()
     {
-        if (standState.IsKState())
+        if (stateMachine.currentState == standState)
         {
             seq.Kill();
             seq.Complete();
@@ -1017,7 +1018,7 @@ public partial class MainManager : MonoBehaviour
 
     public void UpdateDragWindow(bool value)
     {
-        if (dragedState.IsKState())
+        if (stateMachine.currentState == dragedState)
         {
             uniWindowController.IsNoClickThrough = value;
         }
@@ -1077,8 +1078,8 @@ public partial class MainManager : MonoBehaviour
                     tumamareState = TumamareState.Tumamare;
                 }
 
-                float width = currentDesktopWindow.width;
-                float height = currentDesktopWindow.rectangle.top - uniWindowController.PointerPosition.y;
+                float width = currentDesktopWindow.rawWidth;
+                float height = currentDesktopWindow.rect.top - uniWindowController.PointerPosition.y;
 
                 if (assetBundleType == AssetBundleType.Custom)
                 {
@@ -1142,8 +1143,8 @@ public partial class MainManager : MonoBehaviour
                             isIdle = false;
                             idleAnimTime = 3f;
 
-                            preWindowPos.x = toJumpWindow.rectangle.bottom;
-                            preWindowPos.y = toJumpWindow.rectangle.right;
+                            preWindowPos.x = toJumpWindow.rect.bottom;
+                            preWindowPos.y = toJumpWindow.rect.right;
 
                             StopCoroutine(CoDisableScreen(3));
                             DisableScreenFrameTime(3);
@@ -1219,11 +1220,11 @@ public partial class MainManager : MonoBehaviour
                         Debug.DrawRay(transform.position, new Vector3(0, -5f, 0), Color.red);
                         if (toJumpWindow != null)
                         {
-                            preWindowPos.x = toJumpWindow.rectangle.left;
-                            preWindowPos.y = toJumpWindow.rectangle.right;
+                            preWindowPos.x = toJumpWindow.rect.left;
+                            preWindowPos.y = toJumpWindow.rect.right;
 
-                            float height = toJumpWindow.rectangle.top - uniWindowController.PointerPosition.y;
-                            float toJumpWindowHeight = toJumpWindow.rectangle.bottom - toJumpWindow.rectangle.top;
+                            float height = toJumpWindow.rect.top - uniWindowController.PointerPosition.y;
+                            float toJumpWindowHeight = toJumpWindow.rect.bottom - toJumpWindow.rect.top;
 
                             if (height >= toJumpWindowHeight)
                             {
@@ -1293,8 +1294,8 @@ public partial class MainManager : MonoBehaviour
 
                 if (toJumpWindow != null)
                 {
-                    preWindowPos.x = toJumpWindow.rectangle.left;
-                    preWindowPos.y = toJumpWindow.rectangle.right;
+                    preWindowPos.x = toJumpWindow.rect.left;
+                    preWindowPos.y = toJumpWindow.rect.right;
                 }
 
                 int val;
@@ -1336,8 +1337,8 @@ public partial class MainManager : MonoBehaviour
                 moveFlag = false;
                 if (toJumpWindow != null)
                 {
-                    preWindowPos.x = toJumpWindow.rectangle.bottom;
-                    preWindowPos.y = toJumpWindow.rectangle.right;
+                    preWindowPos.x = toJumpWindow.rect.bottom;
+                    preWindowPos.y = toJumpWindow.rect.right;
                 }
 
                 SetWindowTransparent(false);
@@ -1531,7 +1532,7 @@ public partial class MainManager : MonoBehaviour
 
         windowList.SetDesktopWindow(posX, posY);
 
-        if (stateMachine.NowStateKey != appearanceState)
+        if (stateMachine.currentState != appearanceState)
         {
             SetWindowSize();
         }
@@ -1562,8 +1563,8 @@ public partial class MainManager : MonoBehaviour
     /// </summary>
     void UpdateDebugText()
     {
-        float width = currentDesktopWindow.width;
-        float height = currentDesktopWindow.rectangle.top - uniWindowController.PointerPosition.y;
+        float width = currentDesktopWindow.rawWidth;
+        float height = currentDesktopWindow.rect.top - uniWindowController.PointerPosition.y;
 
 
         debugStr = "";
@@ -1667,8 +1668,8 @@ public partial class MainManager : MonoBehaviour
         }
 
         //デスクトップのサイズを取得
-        desktopWindow.width = SyveMex.Windows.GetDesktopWindowWidth();
-        desktopWindow.height = SyveMex.Windows.GetDesktopWindowHeight();
+        desktopWindow.rawWidth = SyveMex.Windows.GetDesktopWindowWidth();
+        desktopWindow.rawHeight = SyveMex.Windows.GetDesktopWindowHeight();
 
         if (isTransparent)
         {
@@ -2038,6 +2039,26 @@ public partial class MainManager : MonoBehaviour
     }
 
     /// <summary>
+    /// VRMのアニメーターを取得する
+    /// </summary>
+    void CheckVRMAnimator()
+    {
+        if (vrmAnimator == null)
+        {
+            vrmAnimator = vrmRoot.GetComponentInChildren<Animator>();
+        }
+    }
+
+    /// <summary>
+    /// ウィンドウの位置とサイズを設定する
+    /// </summary>
+    void ResizeWindowPosAndSize(Vector2 pos, Vector2 size)
+    {
+        uniWindowController.windowPosition = pos;
+        uniWindowController.windowSize = size;
+    }
+
+    /// <summary>
     /// ウィンドウサイズのリサイズ
     /// </summary>
     public void ResizeWindow(Vector2 size)
@@ -2185,7 +2206,7 @@ public partial class MainManager : MonoBehaviour
                 Vector3 movePos;
                 if (opponentWindow != null)
                 {
-                    movePos = uniWindowController.ClientPointToGlobal(new Vector2(opponentWindow.width * opponentAnchorX + opponentWindow.left, opponentWindow.height * opponentAnchorY + opponentWindow.bottom));
+                    movePos = uniWindowController.ClientPointToGlobal(new Vector2(opponentWindow.rawWidth * opponentAnchorX + opponentWindow.rawX, opponentWindow.rawHeight * opponentAnchorY + opponentWindow.rect.bottom));
 
                     Debug.DrawRay(movePos + new Vector3(0, 1000, 0), new Vector3(0, -2000, 0), Color.red, 10000f);
                     movePos = new Vector3(movePos.x, movePos.y, posZ);
@@ -2200,7 +2221,7 @@ public partial class MainManager : MonoBehaviour
                             }
                             else
                             {
-                                moveTweener?.ChangeEndValue(movePos, Vector2.Distance(transform.position, opponentWindow.pos) * 0.0025f);
+                                moveTweener?.ChangeEndValue(movePos, Vector2.Distance(transform.position, opponentWindow.transform.position) * 0.0025f);
                             }
                         }
                     }
@@ -2222,8 +2243,8 @@ public partial class MainManager : MonoBehaviour
                     if (opponentWindow != null)
                     {
                         Vector2 vec = uniWindowController.ClientPointToGlobal(
-                        new Vector2(opponentWindow.width * opponentAnchorX + opponentWindow.left,
-                        opponentWindow.height * opponentAnchorY + opponentWindow.bottom));
+                        new Vector2(opponentWindow.rawWidth * opponentAnchorX + opponentWindow.rawX,
+                        opponentWindow.rawHeight * opponentAnchorY + opponentWindow.rect.bottom));
 
                         transform.DOMove(new Vector3(vec.x, vec.y, posZ), duration).SetEase(Ease.Linear);
                     }
@@ -2294,8 +2315,8 @@ public partial class MainManager : MonoBehaviour
                 FoliowWindow();
 
                 Vector2 vec = uniWindowController.ClientPointToGlobal(
-                    new Vector2(opponentWindow.width * opponentAnchorX + opponentWindow.left,
-                                opponentWindow.height * opponentAnchorY + opponentWindow.bottom));
+                    new Vector2(opponentWindow.rawWidth * opponentAnchorX + opponentWindow.rawX,
+                                opponentWindow.rawHeight * opponentAnchorY + opponentWindow.rect.bottom));
 
                 //移動先のポジション
                 Vector3 opponentPos = new Vector3(vec.x, vec.y, 0);
@@ -2314,7 +2335,7 @@ public partial class MainManager : MonoBehaviour
                 if (opponentWindow.pid != -100)
                 {
                     //最上面にする
-                    SyveMex.Windows.BringWindowToTop(opponentWindow.hwnd);
+                    SyveMex.Windows.BringWindowToTop(opponentWindow.hWnd);
                 }
                 hideState = HideState.Hided;
                 hideWindow = null;
@@ -2347,8 +2368,8 @@ public partial class MainManager : MonoBehaviour
 
             if (moveTween == null)
             {
-                float taskbarPosY = (Screen.height - uniWindowController.GetTaskbarWindowHeight(opponentWindow.hwnd) * 0.5f);
-                moveTween = transform.DOMove(new Vector3(opponentWindow.pos.x, taskbarPosY, -1), duration);
+                float taskbarPosY = (Screen.height - uniWindowController.GetTaskbarWindowHeight(opponentWindow.hWnd) * 0.5f);
+                moveTween = transform.DOMove(new Vector3(opponentWindow.transform.position.x, taskbarPosY, -1), duration);
             }
 
             hideState = HideState.Hided;
@@ -2499,6 +2520,7 @@ public partial class MainManager : MonoBehaviour
     /// </summary>
     public void DisableScreenFrameTime(int frameTime)
     {
+        StartCoroutine(CoDisableScreen(frameTime));
     }
 
 

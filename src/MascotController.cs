@@ -1,6 +1,7 @@
 using DG.Tweening;
 using Kirurobo;
 using UnityEngine;
+using Windows;
 
 /// <summary>
 /// Per-frame state switch for the character. It stands until clicked, and while pinched it reacts

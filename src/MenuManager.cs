@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using DG.Tweening;
 using Steamworks;
 using TMPro;
@@ -70,6 +71,29 @@ public class MenuManager : MonoBehaviour
 	[SerializeField]
 	private Transform menuCube;
 	public LayerMask uiLayerMask;
+
+	public SaveData saveData = new SaveData();
+	public string saveOptionPath;
+	public string pathCurrent;
+	public string restPathCurrent;
+	public string sysFolderItemName;
+	public string ModPath;
+	public GameObject kuttuki;
+	public GameObject nadenade;
+	public Button defaultButton;
+	public Button modListUpdateButton;
+	public MessageManager messageManager = new MessageManager();
+	public FileComparer fileComparer = new FileComparer();
+
+	/// <summary>
+	/// Set while the drawer is open.
+	/// </summary>
+	public bool IsOpenDarger;
+
+	/// <summary>
+	/// True while the menu's content is shown.
+	/// </summary>
+	public bool IsForMenuContent => IsOpen;
 
 	/// <summary>
 	/// Any class can read this, but only MenuManager can assign it.
@@ -181,5 +205,45 @@ public class MenuManager : MonoBehaviour
 
 	public void OnClickHelpButton()
 	{
+	}
+
+	/// <summary>
+	/// The sys model's folder and file, and the settings file.
+	/// </summary>
+	public void SetUpFolderPath()
+	{
+		pathCurrent = Application.dataPath + "/../VRM/sys";
+		sysFolderItemName = Path.GetFileName(Directory.GetFiles(pathCurrent, "*.vrm")[0]);
+		saveOptionPath = Application.persistentDataPath + "/option.json";
+	}
+
+	/// <summary>
+	/// The folder the user's mods are read from.
+	/// </summary>
+	public void GetFolderPath()
+	{
+		ModPath = Application.persistentDataPath + "/BUNDLES";
+	}
+
+	/// <summary>
+	/// 魔除け（無限切断機能）の設定. What it sets is not in the sources, so it sets nothing.
+	/// </summary>
+	public void SetUpNoCutSetting()
+	{
+	}
+
+	/// <summary>
+	/// Opens the menu.
+	/// </summary>
+	public void ForMenu()
+	{
+		IsOpen = true;
+		menuRect.gameObject.SetActive(true);
+	}
+
+	public void HideMenu()
+	{
+		IsOpen = false;
+		menuRect.gameObject.SetActive(false);
 	}
 }

@@ -21,4 +21,30 @@ public class MenuPage : MonoBehaviour
 	private void Awake()
 	{
 	}
+
+	/// <summary>
+	/// Opens the page when it is closed, closes it when it is open.
+	/// </summary>
+	public void TriggerMenuPage()
+	{
+		gameObject.SetActive(!gameObject.activeSelf);
+	}
+
+	/// <summary>
+	/// Opens the page on the left of its anchor.
+	/// </summary>
+	public void SetSelfLeft()
+	{
+		gameObject.SetActive(true);
+		rectTransform.pivot = new Vector2(1, rectTransform.pivot.y);
+	}
+
+	/// <summary>
+	/// Opens the page on the right of its anchor.
+	/// </summary>
+	public void SetSelfRight()
+	{
+		gameObject.SetActive(true);
+		rectTransform.pivot = new Vector2(0, rectTransform.pivot.y);
+	}
 }

@@ -20,4 +20,12 @@ public class SaveData
 	public AssetBundleType mascotType;
 
 	public LanguageType languageType;
+
+	public float hpScale;
+
+	public int desktopWidth;
+
+	public int desktopHeight;
+
+	public string modName;
 }

@@ -50,6 +50,15 @@ public class SimpleAES
 
         return result;
     }
+
+    /// <summary>
+    /// Decoding the hidden skin files is not part of this build, so it always refuses.
+    /// </summary>
+    public static string AesDecrypt(string cipher_text, string key)
+    {
+        throw new NotSupportedException("decrypting the skin files is not part of this build");
+    }
+
     /// <summary>
     /// Replaces characters Windows forbids in file names with underscores; backslash is left
     /// unchanged.

@@ -25,6 +25,12 @@ namespace SyveMex
 
         public WindowState windowState;
 
+        public int uniqueID;
+        public int pid;
+        public bool isTaskbar;
+        public string processName;
+        public string className;
+
         [SerializeField] private MeshRenderer cubeRenderer;
 
         public Collider upCollider;

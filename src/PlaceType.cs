@@ -1,0 +1,10 @@
+/// <summary>
+/// Where the character stands.
+/// </summary>
+public enum PlaceType
+{
+    Desktop,
+    Taskbar,
+    Window,
+    Jumping,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the right edge of the desktop.
+/// </summary>
+public class RightCollider : MonoBehaviour
+{
+}

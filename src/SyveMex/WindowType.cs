@@ -1,0 +1,7 @@
+namespace SyveMex
+{
+    public enum WindowType
+    {
+        Normal,
+    }
+}
