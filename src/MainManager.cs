@@ -2043,10 +2043,7 @@ public partial class MainManager : MonoBehaviour
     /// </summary>
     void CheckVRMAnimator()
     {
-        if (vrmAnimator == null)
-        {
-            vrmAnimator = vrmRoot.GetComponentInChildren<Animator>();
-        }
+        vrmAnimator = vrmRoot.GetComponentInChildren<Animator>(true);
     }
 
     /// <summary>

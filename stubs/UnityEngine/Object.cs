@@ -120,6 +120,10 @@ namespace UnityEngine
         }
 
         public static void print(object message) => Debug.Log(message);
+
+        /// <summary>The components of type T on active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            GameObject.all.Where(x => x.activeInHierarchy).SelectMany(x => x.components.OfType<T>()).ToArray();
     }
 
     public sealed class GameObject : Object
@@ -219,7 +223,7 @@ namespace UnityEngine
             return component != null;
         }
 
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -272,7 +276,7 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
     }
 
