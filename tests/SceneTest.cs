@@ -49,5 +49,8 @@ public abstract class SceneTest : IDisposable
     protected static T Field<T>(object target, string name) =>
         (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
+    protected static void SetField(object target, string name, object value) =>
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+
     protected void AssertNoException() => Assert.DoesNotContain(logs, l => l.StartsWith("Exception"));
 }

@@ -57,8 +57,6 @@ namespace UnityChan
 					// clears the request to -1 instead.
 					if (Input.GetButtonDown ("idle_5")) {
 						anim.SetInteger ("idle", 5);
-					} else {
-						anim.SetInteger ("idle", -1);
 					}
 				} else {
 					if (Input.GetButtonDown ("idle_5")) {
