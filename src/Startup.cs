@@ -203,7 +203,7 @@ public static class Startup
             foreach (var field in type.GetFields(flags | BindingFlags.DeclaredOnly))
             {
                 var fieldType = field.FieldType;
-                bool serialized = (field.IsPublic && !field.IsNotSerialized) || field.IsDefined(typeof(SerializeField));
+                bool serialized = (field.IsPublic && !field.IsDefined(typeof(NonSerializedAttribute))) || field.IsDefined(typeof(SerializeField));
                 if (!serialized || fieldType.Assembly != typeof(GameObject).Assembly || !typeof(UnityEngine.Object).IsAssignableFrom(fieldType)
                     || (UnityEngine.Object)field.GetValue(component) != null)
                 {
