@@ -65,7 +65,7 @@ namespace DG.Tweening
             setter(lerp(start, end, Eased(time)));
         }
 
-        public Tweener ChangeEndValue(object newEndValue, float newDuration = -1, bool snapStartValue = false)
+        public Tweener ChangeEndValue(object newEndValue, float newDuration = -1)
         {
             end = newEndValue;
             if (newDuration > 0)

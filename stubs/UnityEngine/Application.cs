@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public enum SystemLanguage { English, Japanese, Unknown }
 
-    public enum LogType { Error, Warning, Log, Exception }
+    public enum LogType { Error, Log, Exception }
 
     public static class Application
     {
@@ -54,7 +54,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Log);
-        public static void LogWarning(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Warning);
         public static void LogError(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Error);
         public static void LogException(Exception exception) => Application.Log(exception.ToString(), LogType.Exception);
         public static void DrawRay(Vector3 start, Vector3 dir) { }

@@ -49,7 +49,6 @@ namespace UnityEngine
             try
             {
                 Time.time += Time.deltaTime;
-                Time.frameCount++;
                 Input.BeginFrame();
                 AwakePending();
                 foreach (var b in Ordered().Where(x => !x.started && x.isActiveAndEnabled))
@@ -94,7 +93,6 @@ namespace UnityEngine
             coroutines.Clear();
             DG.Tweening.DOTween.KillAll();
             Time.time = 0;
-            Time.frameCount = 0;
             Input.Clear();
             Application.quitRequested = Application.quitting = false;
             Application.persistentDataPath = persistentDataPath;
@@ -115,7 +113,7 @@ namespace UnityEngine
 
         /// <summary>Within a frame the engine wakes new and newly active objects at once; outside
         /// one, while a scene is built, they wake at the start of the next frame.</summary>
-        internal static void AwakeIfRunning(GameObject go)
+        internal static void AwakeIfRunning()
         {
             if (inFrame)
             {
@@ -267,6 +265,5 @@ namespace UnityEngine
         /// <summary>Every frame lasts a fixed 1/60 second.</summary>
         public static float deltaTime => 1f / 60f;
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 }

@@ -48,7 +48,7 @@ namespace UnityEngine
             }
             clone.name = source.name + "(Clone)";
             clone.transform.SetParent(parent, false);
-            EngineLoop.AwakeIfRunning(clone);
+            EngineLoop.AwakeIfRunning();
             return original is Component ? (T)map[original] : (T)(Object)clone;
         }
 
@@ -145,7 +145,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
 
         public bool activeSelf { get => activeSelfField; internal set => activeSelfField = value; }
         public bool activeInHierarchy => activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -155,7 +154,7 @@ namespace UnityEngine
             activeSelfField = value;
             if (value)
             {
-                EngineLoop.AwakeIfRunning(this);
+                EngineLoop.AwakeIfRunning();
             }
         }
 
@@ -209,7 +208,7 @@ namespace UnityEngine
             }
             var component = (Component)Activator.CreateInstance(type, true);
             Attach(component);
-            EngineLoop.AwakeIfRunning(this);
+            EngineLoop.AwakeIfRunning();
             return component;
         }
 
@@ -323,8 +322,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-
         /// <summary>A child's name, or a path of names below this transform.</summary>
         public Transform Find(string path)
         {
@@ -392,8 +389,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => EngineLoop.coroutines.RemoveAll(x => x.routine == routine);
-        public void StopCoroutine(Coroutine routine) => EngineLoop.coroutines.Remove(routine);
-        public void StopAllCoroutines() => EngineLoop.coroutines.RemoveAll(x => x.owner == this);
     }
 
     public class ScriptableObject : Object
