@@ -19,6 +19,8 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly MainThreadContext context = new MainThreadContext();
+        private static readonly Dictionary<Type, int> orders = new Dictionary<Type, int>();
+        private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         private static bool inFrame;
 
         /// <summary>Runs frames until Application.Quit, or until maxFrames when it is above 0,
@@ -100,7 +102,16 @@ namespace UnityEngine
         }
 
         private static IEnumerable<MonoBehaviour> Ordered() =>
-            behaviours.Where(x => !x.destroyed).OrderBy(x => x.GetType().GetCustomAttribute<DefaultExecutionOrder>(true)?.order ?? 0).ToList();
+            behaviours.Where(x => !x.destroyed).OrderBy(x => Order(x.GetType())).ToList();
+
+        private static int Order(Type type)
+        {
+            if (!orders.TryGetValue(type, out int order))
+            {
+                order = orders[type] = type.GetCustomAttribute<DefaultExecutionOrder>(true)?.order ?? 0;
+            }
+            return order;
+        }
 
         private static void AwakePending()
         {
@@ -123,10 +134,13 @@ namespace UnityEngine
 
         internal static void Send(MonoBehaviour behaviour, string message)
         {
-            MethodInfo method = null;
-            for (var type = behaviour.GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
+            if (!messages.TryGetValue((behaviour.GetType(), message), out var method))
             {
-                method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                for (var type = behaviour.GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
+                {
+                    method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                }
+                messages[(behaviour.GetType(), message)] = method;
             }
             if (method == null)
             {
