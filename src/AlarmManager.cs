@@ -82,6 +82,7 @@ public class AlarmManager : MonoBehaviour
             CreateAlarmButton(t);
         }
         LoadSaveData();
+        alarmAction += seAudioSource.Play;
 
         // 追加
         buttonAdd.onClick.RemoveAllListeners();
@@ -98,7 +99,7 @@ public class AlarmManager : MonoBehaviour
             alarmList.Add(ad);
             CreateAlarmButton(ad, true);
             // Setting isOn after creation fires OnAlarmToggle, which updates the sprite and
-            // isToggle.
+            // isToggle, and saves the list.
             ad.alarmElement.toggle.isOn = true;
         });
         // 削除
@@ -110,6 +111,7 @@ public class AlarmManager : MonoBehaviour
             // and RemoveAlarm dereferences it.
             RemoveAlarm(tmpAlarmData);
             tmpAlarmData = null;
+            SaveAlarmData();
         });
         // 保存
         buttonSave.onClick.RemoveAllListeners();
@@ -124,6 +126,7 @@ public class AlarmManager : MonoBehaviour
             // Entries set to 99:99 are treated as empty placeholders and removed before sorting.
             RemoveEmptyAlarmDatas();
             SortList();
+            SaveAlarmData();
             alarmSettingPage.TriggerMenuPage();
         });
 
@@ -248,6 +251,18 @@ public class AlarmManager : MonoBehaviour
             // press resets the count.
             mouseButtonCount += 1;
         }
+
+        // 分が変わった時だけ確認するので、同じ分の間に何度も鳴らない
+        var now = DateTime.Now;
+        if (now.Hour != preHour || now.Minute != preMinute)
+        {
+            preHour = now.Hour;
+            preMinute = now.Minute;
+            if (alarmList.Any(x => x.isToggle && x.hour == preHour && x.minute == preMinute))
+            {
+                alarmAction();
+            }
+        }
     }
 
     public void StopAlarm()
@@ -351,6 +366,21 @@ public class AlarmManager : MonoBehaviour
         foreach (var alarmData in alarmList)
         {
             CreateAlarmButton(alarmData);
+        }
+    }
+
+    void SaveAlarmData()
+    {
+        // セーブデータ。LoadSaveDataと同じキーに一覧の順で書き、後ろの残りは消す
+        for (var i = 0; i < alarmList.Count; i++)
+        {
+            PlayerPrefs.SetString($"time{i}", alarmList[i].GetString());
+            PlayerPrefs.SetInt($"change{i}", alarmList[i].isToggle ? 1 : 0);
+        }
+        for (var i = alarmList.Count; PlayerPrefs.HasKey($"time{i}"); i++)
+        {
+            PlayerPrefs.DeleteKey($"time{i}");
+            PlayerPrefs.DeleteKey($"change{i}");
         }
     }
 
@@ -569,6 +599,7 @@ public class AlarmManager : MonoBehaviour
         // Stores the state on the data so a rebuilt button shows it again.
         alarmData.isToggle = value;
         alarmElement.toggle.GetHashCode().DOLog();
+        SaveAlarmData();
     }
 
     private void OnHourUpPointerUp(BaseEventData data)

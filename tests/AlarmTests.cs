@@ -162,10 +162,54 @@ public class AlarmTests : SceneTest
         Assert.Equal(1, slider.value);
         mixer.GetFloat("seVol", out db);
         Assert.Equal(-79, db);
+    }
 
+    [Fact]
+    public void AnAlarmThatIsOnRingsOnceWhenItsMinuteBegins()
+    {
+        // The current and the next minute, so that one of them matches even if the minute turns.
+        var now = DateTime.Now;
+        var times = new[] { now, now.AddMinutes(1) }.Select(t => t.ToString("HH:mm")).ToArray();
+        Build((times[0], 0), (times[1], 0), (now.AddHours(2).ToString("HH:mm"), 1));
         var source = Field<AudioSource>(alarm, "seAudioSource");
-        source.Play();
-        alarm.StopAlarm();
+        SetField(alarm, "preHour", -1);
+        Frames(1);
         Assert.False(source.isPlaying);
+
+        foreach (var time in times)
+        {
+            Row(time).toggle.isOn = true;
+        }
+        SetField(alarm, "preHour", -1);
+        Frames(1);
+        Assert.True(source.isPlaying);
+
+        // Only the alarm that rang stays on, so a turning minute rings nothing either.
+        var rang = $"{Field<int>(alarm, "preHour"):D2}:{Field<int>(alarm, "preMinute"):D2}";
+        Row(times.Single(t => t != rang)).toggle.isOn = false;
+        alarm.StopAlarm();
+        Frames(2);
+        Assert.False(source.isPlaying);
+    }
+
+    [Fact]
+    public void ChangedAlarmsComeBackAsTheyWereAfterARestart()
+    {
+        Build(("08:15", 1), ("06:00", 1), ("12:00", 0));
+        Add("07:30");
+        Row("08:15").toggle.isOn = false;
+        Row("06:00").button.onClick.Invoke();
+        Hold("triggerHourUp", 16);
+        Click("buttonSave");
+        Row("12:00").button.onClick.Invoke();
+        Click("buttonDelete");
+        Frames(1);
+        Assert.Equal(new[] { "07:00", "07:30", "08:15" }, Rows());
+
+        EngineLoop.Reset(persistent);
+        WindowManager.alarmDataList.Clear();
+        Build();
+        Assert.Equal(new[] { "07:00", "07:30", "08:15" }, Rows());
+        Assert.Equal(new[] { true, true, false }, Rows().Select(t => Row(t).toggle.isOn));
     }
 }
