@@ -314,8 +314,8 @@ public class AlarmManager : MonoBehaviour
                 }
                 else
                 {
-                    // An off toggle is moved toward the origin with a tween rather than snapped.
-                    alarmElement.toggle.transform.DOLocalMove(new Vector3(0, 0, 0), 0.1f, false)
+                    // An off toggle is moved to the off position, 82, with a tween rather than snapped.
+                    alarmElement.toggle.transform.DOLocalMove(new Vector3(82, 0, 0), 0.1f, false)
                         .SetId(alarmElement.toggle.GetHashCode());
                 }
             }
@@ -341,6 +341,13 @@ public class AlarmManager : MonoBehaviour
 
     void LoadSaveData()
     {
+        // The list lives for the session: after a scene reload it is already loaded, and Start has
+        // made its rows.
+        if (alarmList.Count > 0)
+        {
+            return;
+        }
+
         // ロードデータ
         for (var i = 0 ;; i++)
         {

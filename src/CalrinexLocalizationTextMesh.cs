@@ -24,7 +24,7 @@ public class CalrinexLocalizationTextMesh : MonoBehaviour
             var value = CalrinexLocalization.GetString(key);
 
             // `\n` を改行にしてもらう
-            value = value.Replace("\\n", "\n").Replace("\\\\n", "\n");
+            value = value.Replace("\\\\n", "\n").Replace("\\n", "\n");
 
             // TMPの値を上書きして完了なり
             textMesh.text = value;

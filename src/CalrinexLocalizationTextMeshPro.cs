@@ -26,7 +26,7 @@ public class CalrinexLocalizationTextMeshPro : MonoBehaviour
             var value = CalrinexLocalization.GetString(key);
 
             // `\n` を改行にしてもらう
-            value = value.Replace("\\n", "\n").Replace("\\\\n", "\n");
+            value = value.Replace("\\\\n", "\n").Replace("\\n", "\n");
 
             // TMPの値を上書きして完了なり
             textMesh.text = value;

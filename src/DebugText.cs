@@ -48,9 +48,13 @@ public class DebugText : MonoBehaviour
 	{
 		sb.Clear();
 
-		foreach (var func in strDic.Values)
+		foreach (var kvp in strDic)
 		{
-			sb.Append(func());
+			// A destroyed owner's function is not called; the owner is dropped below.
+			if (kvp.Key != null)
+			{
+				sb.Append(kvp.Value());
+			}
 		}
 
 		debugTextMesh.text = sb.ToString();

@@ -385,6 +385,11 @@ public partial class MainManager : MonoBehaviour
     Vector2 preWindowPos;
 
     /// <summary>
+    /// 動いているCoDisableScreen
+    /// </summary>
+    Coroutine disableScreenCoroutine;
+
+    /// <summary>
     /// マウスカーソルがゲームオブジェクトの上にあるかどうかのフラッグ
     /// </summary>
     bool isMouseOver;
@@ -942,7 +947,7 @@ public partial class MainManager : MonoBehaviour
             {
                 if (time == 0)
                 {
-                    playable.ConnectInput(0, oldPlayable, 0);
+                    playable.ConnectInput(0, AnimationClipPlayable.Create(playableGraph, aniClip), 0);
                 }
                 else
                 {
@@ -987,8 +992,8 @@ public partial class MainManager : MonoBehaviour
     {
         if (stateMachine.currentState == standState)
         {
-            seq.Kill();
             seq.Complete();
+            seq.Kill();
         }
     }
 
@@ -1115,7 +1120,10 @@ public partial class MainManager : MonoBehaviour
                 toJumpWindow = hit.collider.GetComponent<SyveMex.Window>();
                 isIdle = false;
                 idleAnimTime = 3f;
-                StopCoroutine(CoDisableScreen(3));
+                if (disableScreenCoroutine != null)
+                {
+                    StopCoroutine(disableScreenCoroutine);
+                }
                 DisableScreenFrameTime(3);
                 isTransparent = true;
             }
@@ -1143,10 +1151,13 @@ public partial class MainManager : MonoBehaviour
                             isIdle = false;
                             idleAnimTime = 3f;
 
-                            preWindowPos.x = toJumpWindow.rect.bottom;
+                            preWindowPos.x = toJumpWindow.rect.left;
                             preWindowPos.y = toJumpWindow.rect.right;
 
-                            StopCoroutine(CoDisableScreen(3));
+                            if (disableScreenCoroutine != null)
+                            {
+                                StopCoroutine(disableScreenCoroutine);
+                            }
                             DisableScreenFrameTime(3);
                             isTransparent = true;
                             if (toJumpWindow.uniqueID != opponentWindow.uniqueID)
@@ -1359,7 +1370,7 @@ public partial class MainManager : MonoBehaviour
                         DisableScreenFrameTime(3);
                     }
                 }
-                else
+                else if (tumamareState == TumamareState.FollowDesktopRight)
                 {
                     transform.position = LerpDeltaTime(transform.position, new Vector3(Screen.width + windowSizeHeight, 20, this.transform.position.z), 5);
 
@@ -2008,7 +2019,7 @@ public partial class MainManager : MonoBehaviour
 
     void SetWindowSize(float widthRatio = 1f, float heightRatio = 1f)
     {
-        windowSizeHeight = (int)(windowSizeHeight + (Remap(windowSliderValue, minWindowSize, maxWindowSize, 0f, -0.75f) * 920f * widthRatio) + 3);
+        windowSizeHeight = (int)((Remap(windowSliderValue, minWindowSize, maxWindowSize, 0f, -0.75f) * 920f * widthRatio) + 3);
 
         vrmRoot.transform.localPosition = Vector3.zero;
 
@@ -2517,7 +2528,7 @@ public partial class MainManager : MonoBehaviour
     /// </summary>
     public void DisableScreenFrameTime(int frameTime)
     {
-        StartCoroutine(CoDisableScreen(frameTime));
+        disableScreenCoroutine = StartCoroutine(CoDisableScreen(frameTime));
     }
 
 

@@ -116,6 +116,7 @@ public class MascotController : MonoBehaviour
 			if (Input.GetMouseButtonDown(0))
 			{
 				mascotState = MascotState.StandingClicked;
+				StandClickedEnter();
 			}
 		}
 	}
@@ -220,6 +221,8 @@ public class MascotController : MonoBehaviour
 				animator.Play("PickedOut");
 			}
 		}
+
+		prePoint = cursorPoint;
 	}
 
 	private bool IsPointsSame(POINT a, POINT b)

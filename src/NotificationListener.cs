@@ -90,9 +90,9 @@ public class NotificationListener : MonoBehaviour
     {
         DisposeProcess();
 
-        await ws.Close();
         if (ws != null)
         {
+            await ws.Close();
             Debug.Log(ws.State);
         }
 

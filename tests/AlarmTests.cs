@@ -81,7 +81,7 @@ public class AlarmTests : SceneTest
     [Fact]
     public void TheRowToggleSwitchesSpritePositionAndFlag()
     {
-        Build(("08:15", 1));
+        Build(("08:15", 1), ("06:00", 0));
         var row = Row("08:15");
 
         row.toggle.isOn = false;
@@ -94,6 +94,7 @@ public class AlarmTests : SceneTest
         Assert.Same(Field<Sprite>(alarm, "spriteAlarmOn"), row.buttonImage.sprite);
         Assert.Equal(Vector3.zero, row.toggle.transform.localPosition);
         Assert.True(WindowManager.alarmDataList[0].isToggle);
+        Assert.Equal(new Vector3(82, 0, 0), Row("06:00").toggle.transform.localPosition);
     }
 
     [Fact]
@@ -193,7 +194,7 @@ public class AlarmTests : SceneTest
     }
 
     [Fact]
-    public void ChangedAlarmsComeBackAsTheyWereAfterARestart()
+    public void ChangedAlarmsComeBackAsTheyWereAfterASceneReloadAndARestart()
     {
         Build(("08:15", 1), ("06:00", 1), ("12:00", 0));
         Add("07:30");
@@ -205,6 +206,12 @@ public class AlarmTests : SceneTest
         Click("buttonDelete");
         Frames(1);
         Assert.Equal(new[] { "07:00", "07:30", "08:15" }, Rows());
+
+        // A scene reload keeps the session's list.
+        EngineLoop.Reset(persistent);
+        Build();
+        Assert.Equal(new[] { "07:00", "07:30", "08:15" }, Rows());
+        Assert.Equal(3, WindowManager.alarmDataList.Count);
 
         EngineLoop.Reset(persistent);
         WindowManager.alarmDataList.Clear();

@@ -18,15 +18,16 @@ public class ComponentTests : SceneTest
         DebugText.Add("first ");
         DebugText.Add("second ");
         DebugText.Add(() => "owner", owner);
-        DebugText.Add(() => "owner again", owner);
+        DebugText.Add(() => owner.GetComponent<SliderPointerUpTrigger>().name + " again", owner);
         Frames(1);
         var text = Field<TextMeshProUGUI>(DebugText.Instance, "debugTextMesh");
-        Assert.Equal("second owner again", text.text);
+        Assert.Equal("second Owner again", text.text);
 
-        // Gone at the end of the frame; its text is shown once more in the LateUpdate that drops it.
+        // Gone at the end of the frame; its function, which reads the owner, is not called again.
         Object.Destroy(owner.gameObject);
         Frames(3);
         Assert.Equal("second ", text.text);
+        AssertNoException();
     }
 
     [Fact]

@@ -27,6 +27,8 @@ public class MascotTests : SceneTest
         Input.SetMouseButton(0, true);
         Frames(1);
         Assert.Equal(MascotState.StandingClicked, Field<MascotState>(mascot, "mascotState"));
+        Assert.Equal(Animator.StringToHash("Standing"), mascot.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).nameHash);
+        Assert.True(window.isClickThrough);
     }
 
     [Fact]

@@ -43,10 +43,12 @@ public class WindowTests : SceneTest
         Assert.Equal(new Vector3(225, 3.75f, 3), window.transform.position);
         Assert.Equal(new Vector3(1, 4, 10), cube.localScale);
         Assert.Equal(new Vector3(2, 0, -0.01f), cube.localPosition);
-        // Client 480 of 500 gives 0.96, which the collider rule turns to its reciprocal at z 100.
-        Assert.Equal(new Vector3(1 / 0.96f, 1, 1 / 0.96f), window.clientTransform.localScale);
-        Assert.Equal(new Vector3(0, 0, 100), window.clientTransform.localPosition);
-        Assert.Equal(new Vector3(0, 0, 100), window.transform.Find("box_top").localPosition);
+        // Client 480 of 500 gives 0.96; its collider takes the reciprocal, centred at z 100.
+        Assert.Equal(new Vector3(0.96f, 1, 0.96f), window.clientTransform.localScale);
+        Assert.Equal(new Vector3(-4, 0, 0.1f), window.clientTransform.localPosition);
+        var clientBox = window.clientTransform.GetComponent<BoxCollider>();
+        Assert.Equal((new Vector3(0, 0, 100), new Vector3(1 / 0.96f, 1, 1 / 0.96f)), (clientBox.center, clientBox.size));
+        Assert.Equal((Vector3.zero, new Vector3(0, 0, 100)), (window.transform.Find("box_top").localPosition, window.transform.Find("box_top").GetComponent<BoxCollider>().center));
         Assert.Equal("Notepad", window.transform.GetChild(3).GetComponent<TextMeshPro>().text);
         Assert.Equal(Color.red, cube.GetComponent<MeshRenderer>().material.color);
     }

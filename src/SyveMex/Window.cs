@@ -129,11 +129,10 @@ namespace SyveMex
         {
             if (t != null)
             {
-                t.GetComponent<BoxCollider>().transform.localPosition = new Vector3(0, 0, 100);
-                // GetComponent(...).transform is t itself: t moves to local z 100 and its scale
-                // becomes the reciprocal, 0.96 to about 1.04, so two calls restore it. Fails if t
-                // has no BoxCollider.
-                t.GetComponent<BoxCollider>().transform.localScale = new Vector3(1 / t.localScale.x,
+                t.GetComponent<BoxCollider>().center = new Vector3(0, 0, 100);
+                // The collider's size is the reciprocal of t's scale, 0.96 to about 1.04, and t
+                // itself keeps its place and scale. Fails if t has no BoxCollider.
+                t.GetComponent<BoxCollider>().size = new Vector3(1 / t.localScale.x,
                     1 / t.localScale.y, 1 / t.localScale.z);
             }
         }

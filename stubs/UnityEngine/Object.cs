@@ -389,6 +389,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => EngineLoop.coroutines.RemoveAll(x => x.routine == routine);
+        public void StopCoroutine(Coroutine routine) => EngineLoop.coroutines.Remove(routine);
     }
 
     public class ScriptableObject : Object
