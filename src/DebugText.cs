@@ -13,12 +13,12 @@ using UnityEngine.UI;
 [DefaultExecutionOrder(-10000)]
 public class DebugText : MonoBehaviour
 {
-	private static DebugText bg;
+	private static DebugText instance;
 	
 	public static DebugText Instance
 	{
-		get => bg;
-		private set => bg = value;
+		get => instance;
+		private set => instance = value;
 	}
 
 	[SerializeField] private TextMeshProUGUI debugTextMesh = null;
