@@ -814,9 +814,9 @@ public partial class MainManager : MonoBehaviour
             //ウィンドウ情報を保存する ユーザーが変えた時だけ
             //タスク用のウィンドウサイズ
             SyveMex.WindowList.DesktopWindow desktopWindow = windowList.desktopWindow;
-            float callRetValue = 1.0f / desktopWindow.scaleFactor;
-            menuManager.saveData.desktopWidth = (int)(desktopWindow.rawWidth * callRetValue);
-            menuManager.saveData.desktopHeight = (int)(desktopWindow.rawHeight * callRetValue);
+            float inverseScale = 1.0f / desktopWindow.scaleFactor;
+            menuManager.saveData.desktopWidth = (int)(desktopWindow.rawWidth * inverseScale);
+            menuManager.saveData.desktopHeight = (int)(desktopWindow.rawHeight * inverseScale);
             uiScaleSlider.value = menuManager.saveData.hpScale;
             SaveSystem.Save(menuManager.saveData, menuManager.saveOptionPath);
         };
@@ -867,11 +867,11 @@ public partial class MainManager : MonoBehaviour
             float differece = Mathf.Clamp(menuCanvasRectTransform.rect.xMax, 500, Mathf.Infinity);
             hideButton.GetComponent<RectTransform>().localPosition = new Vector3(Mathf.Clamp((pos.x - windowSizeHeight * 0.628f) * 3.4f - differece, -differece, 600), -70f, transform.position.z);
 
-            bool working = ((uniWindowController.PointerPosition.x > finalPos.x) &&
+            bool isOverMenu = ((uniWindowController.PointerPosition.x > finalPos.x) &&
                     (uniWindowController.PointerPosition.x < finalPos.x + menuCanvasRectTransform.rect.width)) && ((uniWindowController.PointerPosition.y < finalPos.y) &&
                     (uniWindowController.PointerPosition.y > finalPos.y - menuCanvasRectTransform.rect.height));
 
-            if (working)
+            if (isOverMenu)
             {
                 SetFacial(false);
             }
@@ -1766,9 +1766,9 @@ public partial class MainManager : MonoBehaviour
                 float differece = Mathf.Clamp(menuCanvasRectTransform.rect.xMax, 500, Mathf.Infinity);
                 hideButton.GetComponent<RectTransform>().localPosition = new Vector3(Mathf.Clamp((posX - windowSizeHeight * 0.628f) * 3.4f - differece, -differece, 600), -70f, transform.position.z);
 
-                bool working = ((posX > finalPos.x) && (posX < finalPos.x + menuCanvasRectTransform.rect.width)) && ((posY < finalPos.y) && (posY > finalPos.y - menuCanvasRectTransform.rect.height));
+                bool isOverMenu = ((posX > finalPos.x) && (posX < finalPos.x + menuCanvasRectTransform.rect.width)) && ((posY < finalPos.y) && (posY > finalPos.y - menuCanvasRectTransform.rect.height));
 
-                if (working)
+                if (isOverMenu)
                 {
                     menuManager.messageManager.Notify_AddMessage("VRMメニューを開くことはできません", "", 2);
                     return;
@@ -2089,10 +2089,10 @@ public partial class MainManager : MonoBehaviour
     /// ガラス効果ありのウィンドウにキャラクターを格納する処理
     public SyveMex.Window GetJumpToWindow()
     {
-        var RETURN = windowList.JumpableWindow;
+        var targetWindow = windowList.JumpableWindow;
         if (isHiding)
         {
-            RETURN = opponentWindow;
+            targetWindow = opponentWindow;
             if (currentDesktopWindow.isTaskbar)
             {
                 return null;
@@ -2115,9 +2115,9 @@ public partial class MainManager : MonoBehaviour
                     if (opponentWindow != null)
                     {
                         PlayAnim("Hiding", animFrequency);
-                        RETURN = opponentWindow;
+                        targetWindow = opponentWindow;
                         hideState = HideState.JumpOut;
-                        hideWindow = RETURN;
+                        hideWindow = targetWindow;
 
                         moveFlag = false;
 
@@ -2131,9 +2131,9 @@ public partial class MainManager : MonoBehaviour
 
                     PlayAnim("Hiding", animFrequency);
 
-                    RETURN = windowList.taskbarWindow;
+                    targetWindow = windowList.taskbarWindow;
                     hideState = HideState.JumpOut;
-                    hideWindow = RETURN;
+                    hideWindow = targetWindow;
 
                     moveFlag = false;
 
@@ -2144,7 +2144,7 @@ public partial class MainManager : MonoBehaviour
             }
         }
 
-        return RETURN;
+        return targetWindow;
     }
 
     /// <summary>
