@@ -882,7 +882,7 @@ public partial class MainManager : MonoBehaviour
         if (PythonSettingUtility.isUpdate)
         {
             PythonSettingUtility.isUpdate = false;
-            if ((assetBundleType == AssetBundleType.Sys && PythonSettingUtility.isReturnToDefaultModel) || (menuManager.fileComparer.CheckExtension(menuManager.ModPath, new string[] { ".vrm", ".png" })).Count() == 0)
+            if ((assetBundleType == AssetBundleType.Sys && PythonSettingUtility.isReturnToDefaultModel) || menuManager.fileComparer.CheckExtension(menuManager.ModPath, new string[] { ".vrm", ".png" }).Count() == 0)
             {
                 menuManager.defaultButton.onClick.Invoke();
             }
@@ -1359,7 +1359,7 @@ public partial class MainManager : MonoBehaviour
                     transform.position = LerpDeltaTime(transform.position, new Vector3(0 - windowSizeHeight, 20, this.transform.position.z), 5);
 
                     //モデルが右を向く
-                    vrmRoot.transform.transform.transform.eulerAngles = new Vector3(0f, 10f, 0f);//✅ キャラクター回転
+                    vrmRoot.transform.eulerAngles = new Vector3(0f, 10f, 0f);//✅ キャラクター回転
                     bool isLeftHit = Physics.Raycast(transform.position, new Vector3(-5f, 0, 0), 5, desktopEdgeLayerMask);
                     if (isLeftHit)
                     {
@@ -1375,7 +1375,7 @@ public partial class MainManager : MonoBehaviour
                     transform.position = LerpDeltaTime(transform.position, new Vector3(Screen.width + windowSizeHeight, 20, this.transform.position.z), 5);
 
                     //モデルが左を向く
-                    vrmRoot.transform.transform.transform.eulerAngles = new Vector3(0f, -10f, 0f);
+                    vrmRoot.transform.eulerAngles = new Vector3(0f, -10f, 0f);
 
                     //✅ レイヤーマスクで、デスクトップ内にいる時　横歩く処理
                     bool isRightHit = Physics.Raycast(transform.position, new Vector3(5f, 0, 0), 5, desktopEdgeLayerMask);
@@ -2077,7 +2077,7 @@ public partial class MainManager : MonoBehaviour
         }
 
 
-        int sizeX = (int)size.x, sizeY = (int)size.y;
+        int sizeX = (int)size.x;
         int ratio = (int)menuManager.saveData.hpScale;
         windowSizeSlider.GetComponent<RectTransform>().sizeDelta = new Vector2(300 * 2, 300 * 2);
         windowSizeSlider.GetComponent<RectTransform>().localScale = new Vector3(ratio * 0.5f, ratio * 0.5f, ratio * 0.5f);
@@ -2191,7 +2191,7 @@ public partial class MainManager : MonoBehaviour
         }
         if (isWindowFollow == true && Mathf.Abs(preWindowPos.x - uniWindowController.PointerPosition.x) > 0.5f)
         {
-            magicaWindZone.transform.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+            magicaWindZone.transform.eulerAngles = new Vector3(0f, 180f, 0f);
         }
         transform.position = LerpDeltaTime(transform.position, new Vector3(posX, posY, transform.position.z), 1);
     }
@@ -2376,7 +2376,7 @@ public partial class MainManager : MonoBehaviour
 
             if (moveTween == null)
             {
-                float taskbarPosY = (Screen.height - uniWindowController.GetTaskbarWindowHeight(opponentWindow.hWnd) * 0.5f);
+                float taskbarPosY = Screen.height - uniWindowController.GetTaskbarWindowHeight(opponentWindow.hWnd) * 0.5f;
                 moveTween = transform.DOMove(new Vector3(opponentWindow.transform.position.x, taskbarPosY, -1), duration);
             }
 
@@ -2451,7 +2451,7 @@ public partial class MainManager : MonoBehaviour
                 break;
             case AssetBundleType.Sys:
                 bundlesPath = Application.dataPath;
-                bundlesPath += "/../VRM/" + (ResourcesUtility.GetDir(string.IsNullOrEmpty(ResourcesUtility.KochiRestNameCushionData) ? menuManager.pathCurrent : menuManager.restPathCurrent)) + "/" + menuManager.sysFolderItemName;
+                bundlesPath += "/../VRM/" + ResourcesUtility.GetDir(string.IsNullOrEmpty(ResourcesUtility.KochiRestNameCushionData) ? menuManager.pathCurrent : menuManager.restPathCurrent) + "/" + menuManager.sysFolderItemName;
                 ModelExtensions.LoadModelFromPath(vrmRoot, bundlesPath, false);
                 break;
         }
