@@ -137,7 +137,7 @@ public class AlarmManager : MonoBehaviour
             value += 80;
             seSlider.value = value;
             //スライダーのテキスト表示
-            seSliderText.text = ((int)(value)).ToString();
+            seSliderText.text = ((int)value).ToString();
             OnSESlider(value);
         }
 
@@ -362,11 +362,11 @@ public class AlarmManager : MonoBehaviour
             }
             else
             {
-                string read = PlayerPrefs.GetString($"time{i}", null);
-                int read2 = PlayerPrefs.GetInt($"change{i}", 0);
+                string timeText = PlayerPrefs.GetString($"time{i}", null);
+                int change = PlayerPrefs.GetInt($"change{i}", 0);
                 // Stored times must be exact "HH:mm" strings, or ParseExact throws.
-                DateTime norDao = DateTime.ParseExact(read, "HH:mm", CultureInfo.CurrentCulture);
-                alarmList.Add(new AlarmData { hour = norDao.Hour, minute = norDao.Minute, isToggle = read2 != 0 });
+                DateTime time = DateTime.ParseExact(timeText, "HH:mm", CultureInfo.CurrentCulture);
+                alarmList.Add(new AlarmData { hour = time.Hour, minute = time.Minute, isToggle = change != 0 });
             }
         }
 
@@ -410,7 +410,7 @@ public class AlarmManager : MonoBehaviour
     {
         // Reverses the +80 offset applied when reading, e.g. slider 60 writes -20 dB.
         audioMixer.SetFloat("seVol", value - 80);
-        seSliderText.text = ((int)(value)).ToString();
+        seSliderText.text = ((int)value).ToString();
     }
 
     private void SetUpSESlider()
@@ -420,7 +420,7 @@ public class AlarmManager : MonoBehaviour
             value += 80;
             seSlider.value = value;
             //スライダーのテキスト表示
-            seSliderText.text = ((int)(value)).ToString();
+            seSliderText.text = ((int)value).ToString();
             OnSESlider(value);
         }
     }
@@ -483,32 +483,32 @@ public class AlarmManager : MonoBehaviour
         }
     }
 
-    private (bool isError, string time, int hour, int minute) GetStringHourMinute(string str)
+    private (bool isValid, string time, int hour, int minute) GetStringHourMinute(string str)
     {
         // Returns false when no colon is found; otherwise the flag is true.
-        int space = str.IndexOf(":", StringComparison.Ordinal);
-        if (space == -1)
+        int colonIndex = str.IndexOf(":", StringComparison.Ordinal);
+        if (colonIndex == -1)
         {
             return (false, null, 0, 0);
         }
 
         //時間と分に分ける
-        string spliter = "";
+        string digits = "";
         for (int i = 0; i < str.Length; i++)
         {
-            if (i == space)
+            if (i == colonIndex)
             {
                 continue;
             }
 
-            spliter += str[i];
+            digits += str[i];
         }
 
         // 時間をつくる
         string hourstr = "";
         // Expects at least four characters besides the colon, or indexing throws.
-        hourstr += spliter[0];
-        hourstr += spliter[1];
+        hourstr += digits[0];
+        hourstr += digits[1];
 
         // 負数は0
         if (int.TryParse(hourstr, out int hourint))
@@ -525,8 +525,8 @@ public class AlarmManager : MonoBehaviour
 
         // 分をつくる
         string minutestr = "";
-        minutestr += spliter[2];
-        minutestr += spliter[3];
+        minutestr += digits[2];
+        minutestr += digits[3];
 
         // 0以下はスルー
         if (int.TryParse(minutestr, out int minuteint))
