@@ -33,39 +33,39 @@ public static class AssetBundleLoader
         try
         {
             string streamingAssetsPath = Application.streamingAssetsPath;
-            string url2 = "";
+            string path = "";
             string aesStr = null;
             switch (type)
             {
                 case AssetBundleType.Skin_Default:
                     // The default skin ships in StreamingAssets. Paid skins sit in the parent of
                     // the data folder.
-                    url2 = streamingAssetsPath + "/avatar.tgas";
-                    using (StreamReader reader = new StreamReader(url2))
+                    path = streamingAssetsPath + "/avatar.tgas";
+                    using (StreamReader reader = new StreamReader(path))
                     {
                         aesStr = reader.ReadToEnd();
                     }
 
                     break;
                 case AssetBundleType.Skin_Beginning:
-                    url2 = Directory.GetParent(Application.dataPath) + "/avatarhapuppi1.tgas";
-                    using (StreamReader reader = new StreamReader(url2))
+                    path = Directory.GetParent(Application.dataPath) + "/avatarhapuppi1.tgas";
+                    using (StreamReader reader = new StreamReader(path))
                     {
                         aesStr = reader.ReadToEnd();
                     }
 
                     break;
                 case AssetBundleType.Skin_SecondStage:
-                    url2 = Directory.GetParent(Application.dataPath) + "/avatarhapuppi2.tgas";
-                    using (StreamReader reader = new StreamReader(url2))
+                    path = Directory.GetParent(Application.dataPath) + "/avatarhapuppi2.tgas";
+                    using (StreamReader reader = new StreamReader(path))
                     {
                         aesStr = reader.ReadToEnd();
                     }
 
                     break;
                 case AssetBundleType.Skin_Battle:
-                    url2 = Directory.GetParent(Application.dataPath) + "/avatarhapuppi3.tgas";
-                    using (StreamReader reader = new StreamReader(url2))
+                    path = Directory.GetParent(Application.dataPath) + "/avatarhapuppi3.tgas";
+                    using (StreamReader reader = new StreamReader(path))
                     {
                         aesStr = reader.ReadToEnd();
                     }
@@ -73,8 +73,8 @@ public static class AssetBundleLoader
                     break;
             }
 
-            // A type without a case leaves url2 empty and loads nothing.
-            if (url2 == "")
+            // A type without a case leaves path empty and loads nothing.
+            if (path == "")
             {
                 return false;
             }
@@ -84,7 +84,7 @@ public static class AssetBundleLoader
             byte[] assetFile = Convert.FromBase64String(decrypt_str);
             if (assetFile == null)
             {
-                Debug.Log("AssetBundle Read Fail Empty File. \nPath : " + url2);
+                Debug.Log("AssetBundle Read Fail Empty File. \nPath : " + path);
                 return false;
             }
 
@@ -107,8 +107,8 @@ public static class AssetBundleLoader
         string text = currentLoadAssetBundle.LoadAsset<TextAsset>(str).text;
         try
         {
-            string datakey_read = SimpleAES.AesDecrypt(text, datakey);
-            byte[] array = Convert.FromBase64String(datakey_read);
+            string decrypt_str = SimpleAES.AesDecrypt(text, datakey);
+            byte[] array = Convert.FromBase64String(decrypt_str);
             if (array == null)
             {
                 Debug.Log("AssetBundle Read Fail Empty File. \nPath : " + str);
