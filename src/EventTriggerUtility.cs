@@ -20,7 +20,7 @@ public class EventTriggerUtility
 
         // Reuses an existing entry for the same event type, so repeated calls stack listeners on
         // one entry instead of adding duplicate entries.
-        var entry = trigger.triggers.Find(bond => bond.eventID == id);
+        var entry = trigger.triggers.Find(existing => existing.eventID == id);
         if (entry == null)
         {
             entry = new EventTrigger.Entry { eventID = id };
