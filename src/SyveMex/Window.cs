@@ -107,7 +107,7 @@ namespace SyveMex
 
             var scale = new Vector3(1.0f,
                 h / 50.0f,
-                (w) / 50.0f);
+                w / 50.0f);
 
             // Client width over window width: 480 of 500 gives 0.96.
             clientTransform.localScale = new Vector3(cw / (float)w, 1.0f, cw / (float)w);

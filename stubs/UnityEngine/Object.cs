@@ -43,7 +43,7 @@ namespace UnityEngine
             {
                 if (pair.Key is Component from && !(from is Transform))
                 {
-                    CopyFields(from, (Object)pair.Value, map);
+                    CopyFields(from, pair.Value, map);
                 }
             }
             clone.name = source.name + "(Clone)";
